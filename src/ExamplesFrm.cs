@@ -163,7 +163,7 @@ public class ExamplesFrm : System.Windows.Forms.Form {
     }
 	
 	void BtnQuitClick(object sender, System.EventArgs e) {
-		this.Hide();
+		this.Close();
 	}
 	
 	public void order() {
