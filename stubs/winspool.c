@@ -29,6 +29,7 @@ int StartDocPrinterA(PRINTER *printer, int level, DOC_INFO_1 *doc) {
 int StartPagePrinter(PRINTER *printer) { return 1; }
 
 int WritePrinter(PRINTER *printer, const void *data, int size, int *written) {
+	if (printer->file == NULL) return 0;
 	*written = (int) fwrite(data, 1, size, printer->file);
 	return *written == size;
 }
@@ -36,7 +37,7 @@ int WritePrinter(PRINTER *printer, const void *data, int size, int *written) {
 int EndPagePrinter(PRINTER *printer) { return 1; }
 
 int EndDocPrinter(PRINTER *printer) {
-	fclose(printer->file);
+	if (printer->file != NULL) fclose(printer->file);
 	printer->file = NULL;
 	return 1;
 }
