@@ -24,10 +24,10 @@ namespace J4L.TextPrinter {
 
 		protected override void printRun(int col, string text, TextProperties p) {
 			if (job.autoChartSetSelection && text.Any(c => c > 127)) esc("t", 1);
-			int position = col * columnWidth() / 6;
+			int width = columnWidth(), position = col * width / 6;
 			esc("$", position % 256, position / 256);
 			esc(p.pitch == 12 ? "M" : p.pitch == 15 ? "g" : "P");
-			if (calculatePitchAndHMI) esc("c", columnWidth() % 256, columnWidth() / 256);
+			if (calculatePitchAndHMI) esc("c", width % 256, width / 256);
 			bool[] on = {p.bold, p.italic, p.underlined, p.doubleWide, p.doubleStrike, p.subscript, p.superscript, p.proportional};
 			int font = fonts.IndexOfValue(p.fontName);
 			for (int i = 0; i < on.Length; i++) if (on[i]) esc(onCodes[i]);

@@ -27,6 +27,13 @@ namespace J4L.TextPrinter {
 			public int row, col;
 			public string text;
 			public TextProperties p;
+
+			public Run(int row, int col, string text, TextProperties p) {
+				this.row = row;
+				this.col = col;
+				this.text = text;
+				this.p = p;
+			}
 		}
 
 		public JobProperties getDefaultJobProperties() {
@@ -75,12 +82,7 @@ namespace J4L.TextPrinter {
 		}
 
 		public void printString(string text, int row, int col, TextProperties p) {
-			Run run = new Run();
-			run.row = row;
-			run.col = col;
-			run.text = text;
-			run.p = p.copy();
-			runs.Add(run);
+			runs.Add(new Run(row, col, text, p.copy()));
 		}
 
 		public void newLine() {
@@ -120,12 +122,7 @@ namespace J4L.TextPrinter {
 					line.text += mark;
 					continue;
 				}
-				line = new Run();
-				line.row = r;
-				line.col = c;
-				line.text = mark;
-				line.p = getDefaultTextProperties();
-				runs.Add(line);
+				runs.Add(line = new Run(r, c, mark, getDefaultTextProperties()));
 			}
 			int lastRow = runs.Count == 0 ? -1 : runs.Max(run => run.row);
 			for (int r = 0; r <= lastRow; r++) {
