@@ -384,9 +384,9 @@ public class ExamplesFrm : System.Windows.Forms.Form {
 			printer.printString("This should be "+f1+" font",p1);
             
 			TextProperties p2 = printer.getDefaultTextProperties();
-			p1.fontName = f2;
-			p1.proportional = true;
-			printer.printString("This should be "+f2+" font",p1);
+			p2.fontName = f2;
+			p2.proportional = true;
+			printer.printString("This should be "+f2+" font",p2);
             
 			printer.endJob();
 		}
